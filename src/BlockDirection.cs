@@ -1,0 +1,6 @@
+public enum BlockDirection
+{
+	UP,
+	LEFT,
+	RIGHT
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PrizePanelAvatar : MonoBehaviour
+{
+	public delegate void PrizeHandler();
+	public static PrizeHandler OnInitPrizeHandler = delegate {};
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TutorialScript : MonoBehaviour
+{
+	public delegate void TutorialHandler();
+	public static TutorialHandler OnTutorialFinished = delegate {};
+}
