@@ -14,6 +14,6 @@ public class GCControler : MonoBehaviour
 
 	public static void GCReportAchivement(Achivements achivement, double progress)
 	{
-		Social.ReportProgress(achivement.ToString(), progress, null);
+		Social.ReportProgress(achivement.ToString(), progress, success => {});
 	}
 }

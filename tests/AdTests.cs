@@ -143,9 +143,16 @@ public class AdTests : GameTest
 		game.AdPanel.Show(0);
 		Assert.Equal(50, GameStateSingleton.Instance.TotalCoins);
 
-		Advertisement.isSupported = false;
+		// A failed ad hides the panel and pays nothing.
+		game.AdPanel.RevardAfterAds();
+		Advertisement.isInitialized = false;
 		game.AdPanel.Show(1);
-		Assert.Equal(3, Count("Advertisement.Show rewardedVideo"));
-		Assert.True(game.AdButtons[0].activeSelf);
+		Assert.Equal(50, GameStateSingleton.Instance.TotalCoins);
+		Assert.Equal(0f, game.AdGroup.alpha);
+
+		Advertisement.isSupported = false;
+		game.AdPanel.Show(0);
+		Assert.Equal(4, Count("Advertisement.Show rewardedVideo"));
+		Assert.True(game.AdButtons[1].activeSelf);
 	}
 }

@@ -49,6 +49,10 @@ public class MenuTests : GameTest
 		Assert.True(menu.Balls[1].GetComponent<AudioSource>().isPlaying);
 		Assert.False(menu.Balls[0].GetComponent<AudioSource>().isPlaying);
 		Assert.True(menu.Balls[1].localScale.x > 1.5f && menu.Balls[0].localScale.x < .6f);
+		// It reports itself once while it stays in front.
+		menu.Name.text = string.Empty;
+		Engine.Step();
+		Assert.Equal(string.Empty, menu.Name.text);
 
 		// The chicken sets its name only: the price and the static copies keep the sun's.
 		Scenes.Turn(menu, 0);

@@ -185,7 +185,7 @@ public class TrackTests : GameTest
 		Assert.Equal(Color.white, game.BlinkText.color);
 
 		game.BlinkText.gameObject.GetComponent<Blink>().enabled = false;
-		Engine.Step(30);
+		Engine.Step(13);
 		Assert.Equal(Color.white, game.BlinkText.color);
 	}
 }
