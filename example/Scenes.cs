@@ -204,6 +204,8 @@ public static class Scenes
 		Engine.Set(game.AdPanel, "_buttons", game.AdButtons);
 		Engine.Set(game.AdPanel, "_uiScript", Add<ContinueUIScript>(root, "continue ui"));
 		Engine.Set(game.AdPanel, "_coinsScript", coinsPanel);
+		Engine.Set(game.AdPanel, "iosGameId", "IOS_GAME_ID");
+		Engine.Set(game.AdPanel, "androidGameId", "ANDROID_GAME_ID");
 
 		game.BlinkText = Add<Text>(root, "tap to start");
 		game.BlinkText.gameObject.AddComponent<Blink>();

@@ -34,7 +34,7 @@ public class AdMockScript : MonoBehaviour
 
     void Awake()
     {
-        gameId = androidGameId;
+        gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
         options = new ShowOptions();
         Hide();
 
@@ -96,7 +96,7 @@ public class AdMockScript : MonoBehaviour
             if (!Advertisement.IsReady())
             {
                 _advertIsAvailable = false;
-                break;
+                continue;
             }
 
             _advertIsAvailable = true;

@@ -25,8 +25,7 @@ public class CharacterActivation : MonoBehaviour
 	private PurchaserScript _purchaser;
 
 	/// <summary>
-	/// Mirror of the last label texts, static so other scripts can read them without a reference;
-	/// the "chicken" case leaves them unchanged.
+	/// Mirror of the last label texts, static so other scripts can read them without a reference.
 	/// </summary>
 	public static string _pricetext;
 	public static string _nametext;
@@ -110,7 +109,7 @@ public class CharacterActivation : MonoBehaviour
 			{
 				_purchaser.Buy();
 			}
-			else
+			else if(SelectButton.gameObject.activeSelf)
 			{
 				Play ();
 			}
@@ -241,10 +240,12 @@ public class CharacterActivation : MonoBehaviour
 			_nametext = _name.text;
 			_pricetext = _price.text;
 			break;
-		// This case sets only the name: the price label and both static copies keep the previous
-		// avatar's values.
+		// The starter ball is free, so it shows no price.
 		case "chicken":
 			_name.text = 	"帅 鸡 球";
+			_price.text = 	"";
+			_nametext = _name.text;
+			_pricetext = _price.text;
 			break;
 		case "pitchy":
 			_name.text = 	"棒 球";
@@ -396,8 +397,8 @@ public class CharacterActivation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only flips the buttons when the bought avatar is still the one in front; the recolor matches
-	/// the front avatar, not avatarName.
+	/// Only flips the buttons when the bought avatar is still the one in front; the ball named
+	/// avatarName is recolored wherever it stands.
 	/// </summary>
 	public void Buy(string avatarName)
 	{
@@ -409,7 +410,7 @@ public class CharacterActivation : MonoBehaviour
 
 		foreach (Transform object3D in transform)
 		{
-			if(object3D == _currentSelectedAvatar)
+			if(object3D.name == avatarName)
 			{
 				SetColoredAvatar(object3D.GetComponent<MeshRenderer>());
 			}

@@ -65,7 +65,7 @@ public class SpawnAvoider
 
                 if (main.transform.forward == UnityEngine.Vector3.forward || main.transform.forward == UnityEngine.Vector3.back)
                 {
-                    if (distZ < _distance * 2 && distX < _distance)
+                    if (_avoidItemList[i].Size > PlayerSize && distZ < _distance * 2 && distX < _distance)
                     {
                         _avoidItemList[i].Despawn();
                     }
@@ -73,7 +73,7 @@ public class SpawnAvoider
 
                 else
                 {
-                    if (distZ < _distance && distX < _distance * 2)
+                    if (_avoidItemList[i].Size > PlayerSize && distZ < _distance && distX < _distance * 2)
                     {
                         _avoidItemList[i].Despawn();
                     }

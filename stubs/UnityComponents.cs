@@ -191,7 +191,8 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		LinuxPlayer,
-		Android
+		Android,
+		IPhonePlayer
 	}
 
 	public static class Application

@@ -122,6 +122,22 @@ public class AdTests : GameTest
 	}
 
 	[Fact]
+	public void TheAdPanelStartsWithThePlatformsIdAndWaitsForAReadyAd()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Gameplay game = Build();
+		Assert.Contains("Advertisement.Initialize IOS_GAME_ID", Log);
+
+		Engine.Set(game.AdPanel, "enableTestMode", false);
+		Advertisement.isInitialized = false;
+		Engine.Step(40);
+		Assert.False(AdMockScript.IsAdvertAvailable);
+		Advertisement.isInitialized = true;
+		Engine.Step(40);
+		Assert.True(AdMockScript.IsAdvertAvailable);
+	}
+
+	[Fact]
 	public void TheAdPanelShowsOneButtonAndRewardsOnlyWhenAsked()
 	{
 		Gameplay game = Build();

@@ -54,12 +54,13 @@ public class MenuTests : GameTest
 		Engine.Step();
 		Assert.Equal(string.Empty, menu.Name.text);
 
-		// The chicken sets its name only: the price and the static copies keep the sun's.
+		// The free chicken clears the sun's price, on the label and in the static copies.
 		Scenes.Turn(menu, 0);
 		Engine.Step(3);
 		Assert.Equal("帅 鸡 球", menu.Name.text);
-		Assert.Equal("金币*200", menu.Price.text);
-		Assert.Equal("太 阳", CharacterActivation._nametext);
+		Assert.Equal(string.Empty, menu.Price.text);
+		Assert.Equal(string.Empty, CharacterActivation._pricetext);
+		Assert.Equal("帅 鸡 球", CharacterActivation._nametext);
 		Assert.True(menu.Carousel.SelectButton.gameObject.activeSelf);
 	}
 
