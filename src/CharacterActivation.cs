@@ -63,7 +63,7 @@ public class CharacterActivation : MonoBehaviour
 			if(!GameStateSingleton.Instance.IsAvatarBought(transform.GetChild(i).transform.name))
 			{
 				// Unbought avatars with no main texture fall back to the colored shader.
-				if((bool)transform.GetChild(i).GetComponent<MeshRenderer>().material.mainTexture)
+				if(transform.GetChild(i).GetComponent<MeshRenderer>().material.mainTexture)
 				{
 					SetGrayscaleAvatar(transform.GetChild(i).GetComponent<MeshRenderer>());
 				}

@@ -139,7 +139,7 @@ public class TDData : MonoBehaviour
     void Update()
     {
 
-        if(SceneManager.GetActiveScene().name.ToString()== "gameplay" && !JSData.isStart)
+        if(SceneManager.GetActiveScene().name== "gameplay" && !JSData.isStart)
         {
             if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
             {
