@@ -132,7 +132,7 @@ public class AdScript : MonoBehaviour {
     {
         if(adnum==0||adnum==1)
         {
-            SFXControllerScript.Instance.Rest();
+            SFXControllerScript.Instance.Resume();
             SFXControllerScript.Instance.Play("play");
             OnWatchAdToContinue.Invoke();
             adnum = 0;
@@ -142,7 +142,7 @@ public class AdScript : MonoBehaviour {
             GameStateSingleton.Instance.TotalCoins += EndGameScript.getCoins * 2;//给用户的奖励
             _coinsNum.GetComponent<Text>().text = (EndGameScript.getCoins * 2).ToString();//赋予界面的数字
             SkipContinueGame();
-            SFXControllerScript.Instance.Rest();
+            SFXControllerScript.Instance.Resume();
             SFXControllerScript.Instance.Play("earnCoins");
             SFXControllerScript.Instance.Play("play");
             _adCions.SetActive(true);
@@ -167,7 +167,7 @@ public class AdScript : MonoBehaviour {
     //die广告回调
     public void AD_die (string ad)
     {        
-        SFXControllerScript.Instance.Rest();
+        SFXControllerScript.Instance.Resume();
         SkipContinueGame();
         _adOver.SetActive(true);
         Invoke("Noshu", 2f);

@@ -37,7 +37,7 @@ public class SFXControllerScript : MonoBehaviour
 	/// <summary>
 	/// Resumes what Pause stopped.
 	/// </summary>
-	public void Rest()
+	public void Resume()
 	{
 		for (int i = 0; i < _sounds.Length; i++)
 		{
