@@ -63,7 +63,7 @@ public class SpawnAvoider
                 float distX = Mathf.Abs(main.transform.position.x - _avoidItemList[i].transform.position.x);
                 float distZ = Mathf.Abs(main.transform.position.z - _avoidItemList[i].transform.position.z);
 
-                if (main.transform.forward == UnityEngine.Vector3.forward || main.transform.forward == UnityEngine.Vector3.back)
+                if (main.transform.forward == Vector3.forward || main.transform.forward == Vector3.back)
                 {
                     if (_avoidItemList[i].Size > PlayerSize && distZ < _distance * 2 && distX < _distance)
                     {
@@ -97,7 +97,7 @@ public class SpawnAvoider
                 float distX = Mathf.Abs(avoid.transform.position.x - _mainItemList[i].transform.position.x);
                 float distZ = Mathf.Abs(avoid.transform.position.z - _mainItemList[i].transform.position.z);
 
-                if (_mainItemList[i].transform.forward == UnityEngine.Vector3.forward || _mainItemList[i].transform.forward == UnityEngine.Vector3.back)
+                if (_mainItemList[i].transform.forward == Vector3.forward || _mainItemList[i].transform.forward == Vector3.back)
                 {
                     if (avoid.Size > PlayerSize && distZ < _distance * 2 && distX < _distance)
                     {
